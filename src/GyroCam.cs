@@ -27,7 +27,7 @@ public class GyroCam : MonoBehaviour {
 		rotationX += yaw_delta;
 		rotationY -= pitch_delta;
 		rotationX = Mathf.Clamp(rotationX, -restrictionMin.x, restrictionMax.x);
-		rotationY = Mathf.Clamp(rotationY, -restrictionMax.y, restrictionMax.y);
+		rotationY = Mathf.Clamp(rotationY, -restrictionMin.y, restrictionMax.y);
 		transform.localEulerAngles = new Vector3(originRot.x - rotationY, originRot.y + rotationX, originRot.z);
 	}
 }
