@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public static List<Component> components = new();
 		public static List<(MonoBehaviour b, string m, float t)> invokes = new();
 		static HashSet<Component> started = new();
-
 		public static void Clear() => (components, invokes, AndroidJavaObject.calls) = (new(), new(), new());
 
 		public static void Frame(float dt){
@@ -72,8 +71,7 @@ namespace UnityEngine {
 
 	public record struct RaycastHit(Transform transform);
 	public static class Physics {
-		public static bool Raycast(Vector2 ray, out RaycastHit hit)
-			=> (hit = new(Engine.components.OfType<Collider>().FirstOrDefault(c => c.gameObject.activeSelf && c.rect.Contains(ray.x, ray.y))?.transform)).transform != null;
+		public static bool Raycast(Vector2 ray, out RaycastHit hit) => (hit = new(Engine.components.OfType<Collider>().FirstOrDefault(c => c.gameObject.activeSelf && c.rect.Contains(ray.x, ray.y))?.transform)).transform != null;
 	}
 	public class Camera : Component { public Vector2 ScreenPointToRay(Vector2 p) => p; }
 	public class Collider : Component { public Rect rect; }
@@ -98,5 +96,8 @@ namespace UnityEngine {
 		public void Call(string m, object a) => calls.Add($"{m}({a})");
 		public void Dispose(){ }
 	}
-	public class AndroidJavaClass(string c) : AndroidJavaObject { public T GetStatic<T>(string f) => (T)(object)new AndroidJavaObject(); }
+	public class AndroidJavaClass : AndroidJavaObject {
+		public AndroidJavaClass(string c){ }
+		public T GetStatic<T>(string f) => (T)(object)new AndroidJavaObject();
+	}
 }

@@ -8,8 +8,8 @@ public class Tests {
 
 	[Fact]
 	public void Touch(){
-		Shows("STATUS=2", "Miku Speak", "touch 50 100", "frames 1 16");
-		Shows("STATUS=1", "touch 150 100", "frames 1 16");
+		Shows("STATUS=2", "Miku Speak", "touch 0 0", "frames 1 16");
+		Shows("STATUS=1", "touch 150 0", "frames 1 16");
 		Shows("STATUS=0", "frames 40 16");
 	}
 
