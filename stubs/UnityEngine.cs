@@ -15,7 +15,7 @@ namespace UnityEngine {
 
 		public static void Frame(float dt){
 			Time.time += Time.deltaTime = dt;
-			var bs = components.Where(c => c.gameObject.activeSelf).ToList();
+			var bs = components.ToList();
 			foreach(var b in bs) if(started.Add(b)) b.Call("Start");
 			bs.ForEach(b => b.Call("Update"));
 			foreach(var i in invokes.Where(i => i.t <= Time.time).ToList()) if(invokes.Remove(i)) i.b.Call(i.m);
@@ -71,7 +71,7 @@ namespace UnityEngine {
 
 	public record struct RaycastHit(Transform transform);
 	public static class Physics {
-		public static bool Raycast(Vector2 ray, out RaycastHit hit) => (hit = new(Engine.components.OfType<Collider>().FirstOrDefault(c => c.gameObject.activeSelf && c.rect.Contains(ray.x, ray.y))?.transform)).transform != null;
+		public static bool Raycast(Vector2 ray, out RaycastHit hit) => (hit = new(Engine.components.OfType<Collider>().FirstOrDefault(c => c.rect.Contains(ray.x, ray.y))?.transform)).transform != null;
 	}
 	public class Camera : Component { public Vector2 ScreenPointToRay(Vector2 p) => p; }
 	public class Collider : Component { public Rect rect; }
