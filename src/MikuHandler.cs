@@ -60,9 +60,9 @@ public class MikuHandler : MonoBehaviour {
 		mIdle.SetActive(true);
 		mDance.SetActive(false);
 		mAnimator.SetInteger("STATUS", 1);
-		// Clears every pending Invoke, including a dance's Reset, so only this half-second timer
+		// Clears a pending Reset, a dance's too, so only this half-second timer
 		// returns her to idle.
-		CancelInvoke();
+		CancelInvoke("Reset");
 		Invoke("Reset", 0.5f);
 		mAudio.Stop();
 		mLight.cullingMask = 1<<8;

@@ -36,7 +36,7 @@ public class Tests {
 	public void AutoDetectQuality(){
 		Shows("calls=setCurrentQualityLevel(0) cam", "Miku AutoDetectQuality", "frames 250 40");
 		Scene();
-		Shows("calls=setCurrentQualityLevel(5) cam", "Miku AutoDetectQuality", "frames 120 16");
+		Shows("calls=setCurrentQualityLevel(5) cam", "Miku AutoDetectQuality", "Miku Smile", "frames 120 16");
 	}
 
 	[Fact]
