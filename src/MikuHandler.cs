@@ -99,7 +99,7 @@ public class MikuHandler : MonoBehaviour {
 	public void ChangeQuality(){
 		int next = QualitySettings.GetQualityLevel();
 		next--;
-		next%=6;
+		next=(next+6)%6;
 		QualitySettings.SetQualityLevel(next);
 	}
 

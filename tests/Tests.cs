@@ -29,6 +29,7 @@ public class Tests {
 	public void QualityLevel(){
 		Shows("quality=5", "Miku SetQualityLevel 9");
 		Shows("quality=0", "Miku SetQualityLevel -2");
+		Shows("quality=5", "Miku ChangeQuality");
 		Assert.Throws<System.FormatException>(() => Run("Miku SetQualityLevel x"));
 	}
 
