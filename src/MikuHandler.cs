@@ -28,7 +28,7 @@ public class MikuHandler : MonoBehaviour {
 		for(int i=0;i<count;i++){
 			var touch = Input.GetTouch(i);
 			if(touch.phase == TouchPhase.Began){
-				var ray = mCam.ScreenPointToRay(Input.GetTouch(i).position);
+				var ray = mCam.ScreenPointToRay(touch.position);
 				RaycastHit hit;
 				if(Physics.Raycast(ray, out hit)){
 					// Only a hit whose object has this object's name counts as touching her.
