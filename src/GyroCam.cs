@@ -17,9 +17,9 @@ public class GyroCam : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// 57.2957795 converts radians to degrees; pitch is shifted by 45 degrees.
-		float pitch = Mathf.Atan2(Input.acceleration.z, -Input.acceleration.y) * 57.2957795f + 45f;
-		float yaw = Mathf.Atan2(Input.acceleration.x, -Input.acceleration.y) * 57.2957795f;
+		// Pitch is shifted by 45 degrees.
+		float pitch = Mathf.Atan2(Input.acceleration.z, -Input.acceleration.y) * Mathf.Rad2Deg + 45f;
+		float yaw = Mathf.Atan2(Input.acceleration.x, -Input.acceleration.y) * Mathf.Rad2Deg;
 		// InverseLerp clamps, so pitch -25..25 maps to -1..1; e.g. 12.5 gives 0.5.
 		float pitch_delta = (Mathf.InverseLerp(-25, 25, pitch)*2)-1;
 		float yaw_delta = (Mathf.InverseLerp(-45, 45, yaw)*2)-1;

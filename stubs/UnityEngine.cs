@@ -54,6 +54,7 @@ namespace UnityEngine {
 	public record struct Vector2(float x, float y);
 	public record struct Vector3(float x, float y, float z);
 	public static class Mathf {
+		public const float Rad2Deg = (float)(180 / Math.PI);
 		public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 		public static float InverseLerp(float a, float b, float v) => Clamp((v - a) / (b - a), 0, 1);
 		public static T Clamp<T>(T v, T min, T max) where T : INumber<T> => v < min ? min : v > max ? max : v;
